@@ -598,7 +598,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 					{
 						switch (_LabelElement.Type) 
 						{
-						case Cartography.LabelElement.LabelElementType.标题:
+						case Enums.LabelElementType.默认:
 							sText = _LabelElement.Text;
 							break;
 						default:
@@ -610,11 +610,11 @@ namespace ZENLEREX.Win.Reporting.Basics
 					{
 						switch (_LabelElement.Type) 
 						{
-						case Cartography.LabelElement.LabelElementType.标题:
+						case Enums.LabelElementType.默认:
 							if(!Overprint || (Overprint && _LabelElement.OverprintPaint))
 								sText = _LabelElement.Text;
 							break;
-						case Cartography.LabelElement.LabelElementType.当前页码:
+						case Enums.LabelElementType.第N页:
 							// When overprinting an element that is not marked, only the bare
 							// number is drawn and the surrounding words are left out. A horizontal
 							// page number of 0 means the report is not split by width.
@@ -625,18 +625,18 @@ namespace ZENLEREX.Win.Reporting.Basics
 								if (this.HorizontalPageNumber == 0) sText = this.PageNumber.ToString();
 								else sText = this.PageNumber.ToString() + "-" + this.HorizontalPageNumber.ToString();
 							break;
-						case Cartography.LabelElement.LabelElementType.系统日期:
+						case Enums.LabelElementType.操作日期:
 							sText = DateTime.Now.ToString("yyyy-MM-dd");
 							break;
-						case Cartography.LabelElement.LabelElementType.制表人:
+						case Enums.LabelElementType.操作员:
 							sText = StaticVariable.OperationUserName;
 							break;
-						case Cartography.LabelElement.LabelElementType.序号:
+						case Enums.LabelElementType.序号:
 							// SequenceNumber starts at zero, so the displayed number is one
 							// higher.
 							sText = (this.SequenceNumber + 1).ToString();
 							break;
-						case Cartography.LabelElement.LabelElementType.总页码:
+						case Enums.LabelElementType.第N页共M页:
 							if(!Overprint || (Overprint && _LabelElement.OverprintPaint))
 								if (this.HorizontalPageNumber == 0) sText = "第"+this.PageNumber.ToString()+"页,共"+this.AllPageNumber.ToString()+"页";
 								else sText = "第" + this.PageNumber.ToString() + "-" + this.HorizontalPageNumber.ToString() + "页,共" + this.AllPageNumber.ToString() + "页";
@@ -664,8 +664,8 @@ namespace ZENLEREX.Win.Reporting.Basics
 							if (dtSource != null)
 								// 查询列是否存在
                                 if (dtSource.Columns.Contains(_FieldElement.FieldName) &&
-                                    (this.SequenceNumber < dtSource.Rows.Count && this.SectionType == (int)Enums.PrintSectionType.Details ||
-                                    this.SectionType != (int)Enums.PrintSectionType.Details))
+                                    (this.SequenceNumber < dtSource.Rows.Count && this.SectionType == (int)Section.SectionType.Details ||
+                                    this.SectionType != (int)Section.SectionType.Details))
                                 {
                                     // Totals are stored under the table name joined to the field
                                     // name, so equal field names from different tables stay apart.
@@ -689,14 +689,14 @@ namespace ZENLEREX.Win.Reporting.Basics
                                             sText = iSumValue.ToString();
                                         }
                                     }
-                                    else if (this.SectionType == (int)Enums.PrintSectionType.GroupFooter && _FieldElement.Type != default(Enums.FieldElementType))
+                                    else if (this.SectionType == (int)Section.SectionType.GroupPageFooter && _FieldElement.Type != default(Enums.FieldElementType))
                                     {
-                                        if (_FieldElement.Type == Enums.FieldElementType.本组累计)
+                                        if (_FieldElement.Type == Enums.FieldElementType.页小计)
                                         {
                                             if (this.Subtotal != null && this.Subtotal.Columns.Contains(sLastField))
                                                 sText = Subtotal.Rows[0][sLastField].ToString();
                                         }
-                                        else if (_FieldElement.Type == Enums.FieldElementType.总累计)
+                                        else if (_FieldElement.Type == Enums.FieldElementType.累计)
                                         {
                                             if (this.ProgressiveTotal != null && this.ProgressiveTotal.Columns.Contains(sLastField))
                                                 sText = ProgressiveTotal.Rows[0][sLastField].ToString();
@@ -719,7 +719,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 												else
 												sText = Decimal.Parse(sText).ToString(_FieldElement.DataFormat).ToString();
 												break;
-											case Enums.FieldElementDataType.日期型:
+											case Enums.FieldElementDataType.日期时间型:
 												try
 												{
 													// A value that cannot be read as a date is shown as
@@ -731,18 +731,19 @@ namespace ZENLEREX.Win.Reporting.Basics
 													sText = sText.Trim();
 												}
 												break;
-											case Enums.FieldElementDataType.浮点型:
+											case Enums.FieldElementDataType.数量型:
+											case Enums.FieldElementDataType.单价型:
 											case Enums.FieldElementDataType.金额型:
-											case Enums.FieldElementDataType.数值型:
+											case Enums.FieldElementDataType.小数型:
 												sText = Convert.ToDecimal(sText).ToString(_FieldElement.DataFormat).ToString();
 												break;
-											case Enums.FieldElementDataType.布尔:
+											case Enums.FieldElementDataType.布尔型:
 												if(sText == "1" || sText == "true")
 														sText = "√";
 													else 
 														sText = "";
 												break;
-											case Enums.FieldElementDataType.二进制:
+											case Enums.FieldElementDataType.图形:
 												if (sText != "")
 												{
 													// Binary fields come as base64 text and are shown as
@@ -758,15 +759,15 @@ namespace ZENLEREX.Win.Reporting.Basics
 										// is no longer numeric after it. The sums use the
 										// formatted text, so a format that adds non-numeric
 										// characters would make Convert.ToDecimal throw.
-										if(this.SectionType == (int)Enums.PrintSectionType.Details)
+										if(this.SectionType == (int)Section.SectionType.Details)
 										{
 											switch (_FieldElement.DataType)
 											{
-												case Enums.FieldElementDataType.长整型:
+												case Enums.FieldElementDataType.单价型:
 												case Enums.FieldElementDataType.整型:
 												case Enums.FieldElementDataType.金额型:
-												case Enums.FieldElementDataType.数值型:
-												case Enums.FieldElementDataType.浮点型:
+												case Enums.FieldElementDataType.小数型:
+												case Enums.FieldElementDataType.数量型:
 													if(this.Subtotal != null)
 														if (this.Subtotal.Columns.Contains(sLastField)) this.Subtotal.Rows[0][sLastField] = Convert.ToDecimal(this.Subtotal.Rows[0][sLastField].ToString()) + Convert.ToDecimal(sText);
 													if(this.ProgressiveTotal != null)
@@ -782,11 +783,11 @@ namespace ZENLEREX.Win.Reporting.Basics
 										{
 											switch (_FieldElement.DataType)
 											{
-												case Enums.FieldElementDataType.长整型:
+												case Enums.FieldElementDataType.单价型:
 												case Enums.FieldElementDataType.整型:
 												case Enums.FieldElementDataType.金额型:
-												case Enums.FieldElementDataType.数值型:
-												case Enums.FieldElementDataType.浮点型:
+												case Enums.FieldElementDataType.小数型:
+												case Enums.FieldElementDataType.数量型:
 													if (!_FieldElement.MoneyMajuscule && Convert.ToDecimal(sText) == 0) sText = ""; 
 													break;
 											}
@@ -833,7 +834,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 			// Borders are drawn after the text so the lines stay on top of any fill or image.
 			if(!Overprint || (Overprint && _BoxElement.OverprintPaint))
 			{
-				if (_BoxElement.TopLineStyle != BaseElement.BorderLineStyle.NoneLine)
+				if (_BoxElement.TopLineStyle != BaseElement.BorderLineStyle.NoLine)
 				{
 					Pen p = new Pen(_BoxElement.BorderColor, _BoxElement.BorderWidth);
 					if(_BoxElement.TopLineStyle == BaseElement.BorderLineStyle.DotLine) p.DashPattern = this.dashValues;
@@ -842,7 +843,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 					gGraphics.DrawLine(p,p1,p2);
 					p.Dispose();
 				}
-				if (_BoxElement.BottonLineStyle != BaseElement.BorderLineStyle.NoneLine)
+				if (_BoxElement.BottonLineStyle != BaseElement.BorderLineStyle.NoLine)
 				{
 					Pen p = new Pen(_BoxElement.BorderColor, _BoxElement.BorderWidth);
 					if(_BoxElement.BottonLineStyle == BaseElement.BorderLineStyle.DotLine) p.DashPattern = this.dashValues;
@@ -851,7 +852,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 					gGraphics.DrawLine(p,p1,p2);
 					p.Dispose();
 				}
-				if (_BoxElement.LeftLineStyle != BaseElement.BorderLineStyle.NoneLine)
+				if (_BoxElement.LeftLineStyle != BaseElement.BorderLineStyle.NoLine)
 				{
 					Pen p = new Pen(_BoxElement.BorderColor, _BoxElement.BorderWidth);
 					if(_BoxElement.LeftLineStyle == BaseElement.BorderLineStyle.DotLine) p.DashPattern = this.dashValues;
@@ -860,7 +861,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 					gGraphics.DrawLine(p,p1,p2);
 					p.Dispose();
 				}
-				if (_BoxElement.RightLineStyle != BaseElement.BorderLineStyle.NoneLine)
+				if (_BoxElement.RightLineStyle != BaseElement.BorderLineStyle.NoLine)
 				{
 					Pen p = new Pen(_BoxElement.BorderColor, _BoxElement.BorderWidth);
 					if(_BoxElement.RightLineStyle == BaseElement.BorderLineStyle.DotLine) p.DashPattern = this.dashValues;

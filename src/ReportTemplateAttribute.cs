@@ -49,7 +49,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 		/// <summary>
 		/// Details填充类型
 		/// </summary>
-		[Description("Details填充类型"), Category("Details"), DefaultValue(Enums.PrintDetailsFillType.AutoPage), Browsable(true)]
+		[Description("Details填充类型"), Category("Details"), DefaultValue(Enums.PrintDetailsFillType.Auto), Browsable(true)]
 		public ZENLEREX.Win.Reporting.Basics.Enums.PrintDetailsFillType DetailsFillType
 		{
 			get{return _DetailsFillType;}

@@ -3,9 +3,7 @@ using System.Drawing;
 using System.Data;
 using System.ComponentModel;
 using System.Windows.Forms;
-using ZENLEREX.Win.Reporting.Basics.Cartography.ElementProperties;
 using System.Drawing.Drawing2D;
-using ZENLEREX.Common;
 using ZENLEREX.Win.Reporting.Basics.Cartography;
 namespace ZENLEREX.Win.Reporting.Basics
 {	
@@ -45,8 +43,8 @@ namespace ZENLEREX.Win.Reporting.Basics
 				{
 					_InsertObjectType=value;
 					// A cross cursor and a tooltip show that the next left click will insert an
-					// element; nullType turns insert mode off.
-					if(_InsertObjectType!=ElementList.Element.nullType)	//修改光标
+					// element; Finger turns insert mode off.
+					if(_InsertObjectType!=ElementList.Element.Finger)	//修改光标
 					{
 						Cursor = Cursors.Cross;
 						toolTip1.SetToolTip(this,"插入"+_InsertObjectType);
@@ -56,6 +54,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 						Cursor = Cursors.Default;
                         toolTip1.RemoveAll();
 					}
+					if(InsertObjectTypeChanged!=null)InsertObjectTypeChanged(this,new EventArgs());
 				}
 			}
 		}
@@ -251,7 +250,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 			iElementAlreadyMoveX=0;
 			iElementAlreadyMoveY=0;
 
-			if(InsertObjectType!=ElementList.Element.nullType&&e.Button==MouseButtons.Left)
+			if(InsertObjectType!=ElementList.Element.Finger&&e.Button==MouseButtons.Left)
 			{
 				// When an insert type is active, a left click creates the element at the pointer
 				// and keeps it as the target of the drag that follows; nothing is selected or
@@ -396,10 +395,12 @@ namespace ZENLEREX.Win.Reporting.Basics
 		}
 		protected override void OnMouseUp(System.Windows.Forms.MouseEventArgs e)
 		{
-			// A release that ends a drag or an insert updates the section height and clears the
-			// target, and the base MouseUp is then not raised.
+			// A release that ends a drag or an insert snaps the dragged selection to the grid,
+			// updates the section height and clears the target, and the base MouseUp is then not
+			// raised.
 			if(oSelectElement!=null)
 			{
+				_ElementList.MoveElement(iElementAlreadyMoveX,iElementAlreadyMoveY,GridSize);
 				ChangeSectionEditHeight();
 				oSelectElement=null;
 				if(SectionEditMinimalHeightChanged!=null)SectionEditMinimalHeightChanged(this,e);
@@ -637,6 +638,9 @@ namespace ZENLEREX.Win.Reporting.Basics
 			SetStyle(System.Windows.Forms.ControlStyles.ResizeRedraw,true);
 
 			InitializeComponent();
+			_ElementList=new ElementList();
+			_ElementList.SelectElementEvent+=new ElementList.ElementEventHandler(_ElementList_SelectElementEvent);
+			_ElementList.AddElementEvent+=new System.EventHandler(_ElementList_AddElementEvent);
 		}
 	}
 }

@@ -139,7 +139,7 @@ namespace ZENLEREX.Win.Reporting.Basics.Cartography
             {
                 switch (this.DataType)
                 {
-                    case Enums.FieldElementDataType.日期型:
+                    case Enums.FieldElementDataType.日期时间型:
                         // Dates fall back to year-month-day only while no format is stored.
                         if (this._DataFormat == string.Empty)
                         {
@@ -147,32 +147,32 @@ namespace ZENLEREX.Win.Reporting.Basics.Cartography
                         }
                         break;
 
-                    case Enums.FieldElementDataType.数值类型:
+                    case Enums.FieldElementDataType.数量型:
                         this._DataFormat = "###,##0." + new string('0', StaticVariable.NumberDecimalDigits);
                         break;
 
-                    case Enums.FieldElementDataType.单价类型:
+                    case Enums.FieldElementDataType.单价型:
                         this._DataFormat = "###,##0." + new string('0', StaticVariable.UnitPriceDecimalDigits);
                         break;
 
-                    case Enums.FieldElementDataType.金额类型:
+                    case Enums.FieldElementDataType.金额型:
                         this._DataFormat = "###,##0." + new string('0', StaticVariable.MoneyDecimalDigits);
                         break;
 
                     // Boolean and label fields never expose a format.
                     case Enums.FieldElementDataType.布尔型:
-                    case Enums.FieldElementDataType.标签:
+                    case Enums.FieldElementDataType.字符型:
                         return string.Empty;
                 }
                 return this._DataFormat;
             }
             set
             {
-                // Only the 数值型 and 日期型 types accept a new format. For every other type the value
+                // Only the 小数型 and 日期时间型 types accept a new format. For every other type the value
                 // is ignored without notice.
                 switch (this.DataType)
                 {
-                    case Enums.FieldElementDataType.数值型:
+                    case Enums.FieldElementDataType.小数型:
                         try
                         {
                             // Trial-formats 44.22 (4422 with scale 2). A format string that throws
@@ -185,7 +185,7 @@ namespace ZENLEREX.Win.Reporting.Basics.Cartography
                             return;
                         }
 
-                    case Enums.FieldElementDataType.日期型:
+                    case Enums.FieldElementDataType.日期时间型:
                         try
                         {
                             // Same probe for dates, using the current time as the sample value.

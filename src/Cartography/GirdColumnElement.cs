@@ -202,39 +202,39 @@ namespace ZENLEREX.Win.Reporting.Basics.Cartography
                 // get "###,##0." followed by the configured count of zeros.
                 switch (this.DataType)
                 {
-                    case Enums.FieldElementDataType.日期型:
+                    case Enums.FieldElementDataType.日期时间型:
                         if (this._DataFormat == string.Empty)
                         {
                             this._DataFormat = "yyyy-MM-dd";
                         }
                         break;
 
-                    case Enums.FieldElementDataType.数值类型:
+                    case Enums.FieldElementDataType.数量型:
                         this._DataFormat = "###,##0." + new string('0', StaticVariable.NumberDecimalDigits);
                         break;
 
-                    case Enums.FieldElementDataType.单价类型:
+                    case Enums.FieldElementDataType.单价型:
                         this._DataFormat = "###,##0." + new string('0', StaticVariable.UnitPriceDecimalDigits);
                         break;
 
-                    case Enums.FieldElementDataType.金额类型:
+                    case Enums.FieldElementDataType.金额型:
                         this._DataFormat = "###,##0." + new string('0', StaticVariable.MoneyDecimalDigits);
                         break;
 
                     case Enums.FieldElementDataType.布尔型:
-                    case Enums.FieldElementDataType.标签:
+                    case Enums.FieldElementDataType.字符型:
                         return string.Empty;
                 }
                 return this._DataFormat;
             }
-            // Unlike FieldElement, types other than 数值型 and 日期型 store the value without checking
+            // Unlike FieldElement, types other than 小数型 and 日期时间型 store the value without checking
             // it. An invalid format for those two types shows an error box and keeps the old
             // format.
             set
             {
                 switch (this.DataType)
                 {
-                    case Enums.FieldElementDataType.数值型:
+                    case Enums.FieldElementDataType.小数型:
                         try
                         {
                             new decimal(4422, 0, 0, false, 2).ToString(value);
@@ -246,7 +246,7 @@ namespace ZENLEREX.Win.Reporting.Basics.Cartography
                         }
                         break;
 
-                    case Enums.FieldElementDataType.日期型:
+                    case Enums.FieldElementDataType.日期时间型:
                         try
                         {
                             DateTime.Now.ToString(value);

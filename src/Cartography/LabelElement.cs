@@ -25,9 +25,9 @@ namespace ZENLEREX.Win.Reporting.Basics.Cartography
             }
             set
             {
-                // Text can be edited only when Type is 文本. For other types the value written is
+                // Text can be edited only when Type is 默认. For other types the value written is
                 // dropped.
-                if (this.Type == Enums.LabelElementType.文本)
+                if (this.Type == Enums.LabelElementType.默认)
                 {
                     this._Text = value;
                 }

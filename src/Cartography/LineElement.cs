@@ -75,9 +75,9 @@ namespace ZENLEREX.Win.Reporting.Basics.Cartography {
         public BorderLineStyle LineStyle {
             get { return _LineStyle; }
             set {
-                // Assigning None is ignored and the previous style stays, so a line always has a
+                // Assigning NoLine is ignored and the previous style stays, so a line always has a
                 // drawable style.
-                if (value != BorderLineStyle.None) _LineStyle = value;
+                if (value != BorderLineStyle.NoLine) _LineStyle = value;
             }
         }
         /// <summary>

@@ -15,6 +15,16 @@ namespace ZENLEREX.Win.Reporting.Basics.Cartography {
         private bool _IsMainFocus;
         private SizeType _Type;
         #endregion
+        /// <summary>
+        /// A handle centred on pLocation for oElement; it is the main handle when the element has
+        /// the main focus.
+        /// </summary>
+        public Node(Point pLocation, object oElement) {
+            Size = new Size(6, 6);
+            Location = pLocation;
+            CorrelativeElement = oElement;
+            IsMainFocus = ((BaseElement)oElement).IsMainFocus;
+        }
         #region Properties
         public Point Location {
             get { return _Location; }

@@ -1,0 +1,4 @@
+using Xunit;
+
+// The tests drive WinForms controls, which belong to one thread.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
