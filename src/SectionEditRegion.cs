@@ -54,7 +54,6 @@ namespace ZENLEREX.Win.Reporting.Basics
 						Cursor = Cursors.Default;
                         toolTip1.RemoveAll();
 					}
-					if(InsertObjectTypeChanged!=null)InsertObjectTypeChanged(this,new EventArgs());
 				}
 			}
 		}

@@ -53,13 +53,27 @@ namespace ZENLEREX.Win.Reporting.Basics.Tests
 			((MenuItem)Field(oOwner, sMenuItem)).PerformClick();
 		}
 
+		/// <summary>
+		/// Hands a mouse event to a band's edit region, then lets it paint: painting rebuilds the
+		/// resize handles of the selection.
+		/// </summary>
 		public void Mouse(int iBand, string sHandler, int x, int y, MouseButtons button)
 		{
 			Call(Edit(iBand), sHandler, new MouseEventArgs(button, 1, x, y, 0));
+			Application.DoEvents();
 		}
 
 		/// <summary>
-		/// Press, move and release with the left button inside one band.
+		/// Press and release of the left button.
+		/// </summary>
+		public void Click(int iBand, int x, int y)
+		{
+			Mouse(iBand, "OnMouseDown", x, y, MouseButtons.Left);
+			Mouse(iBand, "OnMouseUp", x, y, MouseButtons.Left);
+		}
+
+		/// <summary>
+		/// Press, move and release with the left button; the band pressed in keeps the mouse.
 		/// </summary>
 		public void Drag(int iBand, Point pFrom, Point pTo)
 		{
@@ -71,6 +85,7 @@ namespace ZENLEREX.Win.Reporting.Basics.Tests
 		public void Key(int iBand, Keys key)
 		{
 			Call(Edit(iBand), "OnKeyDown", new KeyEventArgs(key));
+			Application.DoEvents();
 		}
 
 		/// <summary>

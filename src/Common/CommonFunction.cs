@@ -35,9 +35,9 @@ namespace ZENLEREX.Win.Common
 		public static string ChangeMoneyToChinese(decimal dMoney)
 		{
 			StringBuilder sb = new StringBuilder();
-			if (dMoney < 0)
-				sb.Append("负");
 			decimal dValue = Math.Round(Math.Abs(dMoney), 2, MidpointRounding.AwayFromZero);
+			if (dMoney < 0 && dValue != 0)
+				sb.Append("负");
 			string sInteger = decimal.Truncate(dValue).ToString();
 			int iCents = (int)((dValue - decimal.Truncate(dValue)) * 100);
 			int iJiao = iCents / 10;
