@@ -48,7 +48,7 @@ namespace ZENLEREX.Win.Reporting.Basics.Tests
 			oOwner.GetType().GetMethod(sName, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oOwner, args);
 		}
 
-		public static void Click(object oOwner, string sMenuItem)
+		public static void ClickMenu(object oOwner, string sMenuItem)
 		{
 			((MenuItem)Field(oOwner, sMenuItem)).PerformClick();
 		}

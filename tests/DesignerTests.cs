@@ -115,7 +115,7 @@ namespace ZENLEREX.Win.Reporting.Basics.Tests
 			Assert.False(line.IsFocus);
 			Reported(a, b);
 
-			Designer.Click(d.Edit(1), "mAllSelect");
+			Designer.ClickMenu(d.Edit(1), "mAllSelect");
 			Assert.True(a.IsFocus && line.IsFocus);
 			Assert.False(b.IsFocus);
 
@@ -175,10 +175,10 @@ namespace ZENLEREX.Win.Reporting.Basics.Tests
 			a.Text = "甲";
 			Label(1, 80, 16);
 			d.Click(1, 30, 12);
-			Designer.Click(d.Edit(1), "mCopyElement");
+			Designer.ClickMenu(d.Edit(1), "mCopyElement");
 
 			d.Mouse(2, "OnMouseDown", 100, 20, MouseButtons.Right);
-			Designer.Click(d.Edit(2), "mPlasterElement");
+			Designer.ClickMenu(d.Edit(2), "mPlasterElement");
 			LabelElement copy = (LabelElement)d.Band(2)._ElementList[0];
 			Assert.Equal(new Point(100, 20), copy.Location);
 			Assert.Equal("甲", copy.Text);
@@ -187,15 +187,15 @@ namespace ZENLEREX.Win.Reporting.Basics.Tests
 			Assert.False(a.IsFocus);
 
 			d.Click(1, 30, 12);
-			Designer.Click(d.Edit(1), "mCutElement");
+			Designer.ClickMenu(d.Edit(1), "mCutElement");
 			Assert.Equal(1, d.Band(1)._ElementList.Count);
 			Assert.Equal(1, iDeleted);
 			d.Mouse(1, "OnMouseDown", 4, 24, MouseButtons.Right);
-			Designer.Click(d.Edit(1), "mPlasterElement");
+			Designer.ClickMenu(d.Edit(1), "mPlasterElement");
 			Assert.Equal(2, d.Band(1)._ElementList.Count);
 			Assert.Equal(new Point(4, 24), ((LabelElement)d.Band(1)._ElementList[1]).Location);
 
-			Designer.Click(d.Edit(1), "mDeleteElement");
+			Designer.ClickMenu(d.Edit(1), "mDeleteElement");
 			Assert.Equal(1, d.Band(1)._ElementList.Count);
 			Assert.Equal(2, iDeleted);
 		}
@@ -239,7 +239,7 @@ namespace ZENLEREX.Win.Reporting.Basics.Tests
 		public void BandMenuHidesAndSizesTheBand()
 		{
 			Label(2, 20, 24);
-			Designer.Click(d.Band(2), "menuItem1");
+			Designer.ClickMenu(d.Band(2), "menuItem1");
 			Assert.Equal(20, d.Band(2).Height);
 			Assert.Equal(d.Band(2).Bottom + 2, d.Band(4).Top);
 
@@ -257,7 +257,7 @@ namespace ZENLEREX.Win.Reporting.Basics.Tests
 			Designer.Call(d.Region, "rtMenu_Popup", d.Region, EventArgs.Empty);
 			Assert.False(((MenuItem)Designer.Field(d.Region, "mDeleteGroup")).Enabled);
 
-			Designer.Click(d.Region, "mInsertGroup");
+			Designer.ClickMenu(d.Region, "mInsertGroup");
 			Assert.True(d.Sections.GroupingPrint);
 			Assert.True(d.Band(3).Visible && d.Band(6).Visible);
 			Assert.True(((Control)Designer.Field(rulers, "rulerVertical3")).Visible);
@@ -265,7 +265,7 @@ namespace ZENLEREX.Win.Reporting.Basics.Tests
 			Designer.Call(d.Region, "rtMenu_Popup", d.Region, EventArgs.Empty);
 			Assert.False(((MenuItem)Designer.Field(d.Region, "mInsertGroup")).Enabled);
 
-			Designer.Click(d.Region, "mDeleteGroup");
+			Designer.ClickMenu(d.Region, "mDeleteGroup");
 			Assert.False(d.Sections.GroupingPrint);
 			Assert.False(d.Band(3).Visible || d.Band(6).Visible);
 			Assert.False(((Control)Designer.Field(rulers, "rulerVertical3")).Visible);
