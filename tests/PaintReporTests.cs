@@ -228,6 +228,8 @@ namespace ZENLEREX.Win.Reporting.Basics.Tests
 
 			Bitmap b = Paint(grid);
 
+			// 金额 spans the first two columns of the top row, 借 and 贷 keep a cell each below
+			// it, and 备注 fills both rows of the last column.
 			Assert.False(Dark(b, 60, 14));
 			Assert.True(Dark(b, 60, 54));
 			Assert.False(Dark(b, 114, 50));
