@@ -16,7 +16,6 @@ namespace ZENLEREX.Win.Reporting.Basics.Example
 		private System.Windows.Forms.Splitter splitter1;
 		private System.Windows.Forms.MainMenu mainMenu1;
 		private System.Windows.Forms.MenuItem mLock;
-		private System.Windows.Forms.Timer tRefresh;
 
 		public MainForm()
 		{
@@ -32,7 +31,6 @@ namespace ZENLEREX.Win.Reporting.Basics.Example
 			this.splitter1=new System.Windows.Forms.Splitter();
 			this.mainMenu1=new System.Windows.Forms.MainMenu();
 			this.mLock=new System.Windows.Forms.MenuItem("锁定",new System.EventHandler(this.mLock_Click));
-			this.tRefresh=new System.Windows.Forms.Timer();
 			this.SuspendLayout();
 			// 
 			// mainMenu1
@@ -68,6 +66,7 @@ namespace ZENLEREX.Win.Reporting.Basics.Example
 			this.reportDesignRegion1.Dock=System.Windows.Forms.DockStyle.Fill;
 			this.reportDesignRegion1.Name="reportDesignRegion1";
 			this.reportDesignRegion1.SelectElementChanged+=new Sections.SelectElementChangedEventHandler(this.reportDesignRegion1_SelectElementChanged);
+			this.reportDesignRegion1.DeleteElementEvent+=new System.EventHandler(this.reportDesignRegion1_DeleteElementEvent);
 			// 
 			// propertyGrid1
 			// 
@@ -79,12 +78,6 @@ namespace ZENLEREX.Win.Reporting.Basics.Example
 			// splitter1
 			// 
 			this.splitter1.Dock=System.Windows.Forms.DockStyle.Right;
-			// 
-			// tRefresh
-			// 
-			this.tRefresh.Interval=500;
-			this.tRefresh.Tick+=new System.EventHandler(this.tRefresh_Tick);
-			this.tRefresh.Enabled=true;
 			// 
 			// MainForm
 			// 
@@ -186,18 +179,24 @@ namespace ZENLEREX.Win.Reporting.Basics.Example
 			propertyGrid1.SelectedObjects=sender.ToArray();
 		}
 
-		/// <summary>
-		/// 拖动或方向键移动元素后，属性表跟着显示新的位置；正在属性表里编辑时不刷新
-		/// </summary>
-		private void tRefresh_Tick(object sender,System.EventArgs e)
+		private void reportDesignRegion1_DeleteElementEvent(object sender,System.EventArgs e)
 		{
-			if(!propertyGrid1.ContainsFocus)
-				propertyGrid1.Refresh();
+			propertyGrid1.SelectedObject=null;
 		}
 
 		private void propertyGrid1_PropertyValueChanged(object s,System.Windows.Forms.PropertyValueChangedEventArgs e)
 		{
-			reportDesignRegion1.Refresh();
+			InvalidateAll(reportDesignRegion1);
+		}
+
+		/// <summary>
+		/// 重画控件和它里面的所有控件：Mono的Refresh只到直接子控件，到不了各区域里的编辑区
+		/// </summary>
+		private static void InvalidateAll(Control c)
+		{
+			c.Invalidate();
+			foreach(Control child in c.Controls)
+				InvalidateAll(child);
 		}
 
 		[STAThread]
