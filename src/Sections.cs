@@ -944,8 +944,10 @@ namespace ZENLEREX.Win.Reporting.Basics
                             }
                         }
                 }
-            // A single refresh after all bands are updated repaints the changes at once.
-            this.Refresh();
+            // Each band is refreshed after all bands are updated, as Lock and Edit do: a refresh of
+            // this control alone does not reach the edit regions inside the bands.
+            foreach(Control c in this.Controls)
+                if(c.GetType()==typeof(Section)) c.Refresh();
         }
 
         public void ChangedInsertObjectType(ElementList.Element eInsertObjectType)

@@ -216,7 +216,12 @@ namespace ZENLEREX.Win.Reporting.Basics.Tests
 			d.Region.IsCtrlKey = true;
 			d.Click(1, 110, 25);
 			d.Region.IsCtrlKey = false;
+			// The band shows the result at once: its edit region is painted again.
+			bool bPainted = false;
+			d.Edit(1).Paint += delegate { bPainted = true; };
 			d.Region.EqualOperation(0);
+			Application.DoEvents();
+			Assert.True(bPainted);
 			Assert.Equal(20, a.Location.Y);
 			d.Region.EqualOperation(1);
 			Assert.Equal(28, a.Location.Y);

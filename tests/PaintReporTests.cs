@@ -165,7 +165,7 @@ namespace ZENLEREX.Win.Reporting.Basics.Tests
 			Assert.Equal(1244.56m, decimal.Parse(paint.Subtotal.Rows[0]["OrdersAmount"].ToString()));
 			Assert.Equal(2234.56m, decimal.Parse(paint.ProgressiveTotal.Rows[0]["OrdersAmount"].ToString()));
 
-			paint.SectionType = (int)Section.SectionType.GroupPageFooter;
+			paint.SectionType = (int)Section.SectionType.DetailsPageFooter;
 			FieldElement subtotal = Field("Amount", Enums.FieldElementDataType.字符型);
 			subtotal.Type = Enums.FieldElementType.页小计;
 			Same(Text("1244.56"), Paint(subtotal));
