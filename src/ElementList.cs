@@ -132,8 +132,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 
             }
             // The name is made unique after the element is already in _List. The new element is
-            // compared against itself too, so "Line0" always collides at least once and becomes
-            // "Line0" only when no other element has it.
+            // not compared against itself, so it keeps "Line0" when no other element has it.
             if (oElement != null)
                 ValidityName(oElement);
 
@@ -149,8 +148,8 @@ namespace ZENLEREX.Win.Reporting.Basics
         }
         public void Add(object oElement)
         {
-            // Unlike the other overload, this one checks the name before adding, so the element
-            // never collides with itself and keeps its name when it is unique.
+            // This overload checks the name before adding, so the element keeps its name when it
+            // is unique.
             ValidityName(oElement);
             _List.Add(oElement);
         }
@@ -220,7 +219,7 @@ namespace ZENLEREX.Win.Reporting.Basics
             int icounts = _List.Count;
             for (int x = 0; x < icounts; x++)
             {
-                if (((CartographyElements.BaseElement)_List[x]).Name == sName)
+                if (_List[x] != oElement && ((CartographyElements.BaseElement)_List[x]).Name == sName)
                 {
                     if (oElement.GetType() == typeof(CartographyElements.LabelElement))
                     {
@@ -246,7 +245,7 @@ namespace ZENLEREX.Win.Reporting.Basics
                     }
                     // Resetting to -1 restarts the scan after the post-increment, so the new name
                     // is rechecked against every element, including ones already passed. Suffixes
-                    // count up from 0, so a third label gets "Label1" when "Label0" is taken.
+                    // count up from 0, so a second label gets "Label1" when "Label0" is taken.
                     x = -1;
                 }
             }
@@ -733,7 +732,8 @@ namespace ZENLEREX.Win.Reporting.Basics
                 }
                 Rectangle rectTemp = new Rectangle(_Node.Location, _Node.Size);
                 gGraphics.FillRectangle(sb, rectTemp);
-                gGraphics.DrawRectangle(new Pen(Color.Black), rectTemp);
+                gGraphics.DrawRectangle(Pens.Black, rectTemp);
+                sb.Dispose();
             }
         }
         #region 

@@ -264,6 +264,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 					Pen p = new Pen(_LineElement.LineColor, _LineElement.LineWidth);
 					if (_LineElement.LineStyle == Cartography.BaseElement.BorderLineStyle.DotLine) p.DashPattern = _LineElement.DashValues;
 					gGraphics.DrawLine(p, _LineElement.StartNode, _LineElement.EndNode);
+					p.Dispose();
 				}
             }
             else if (oElement is Cartography.BoxElement)
@@ -392,9 +393,9 @@ namespace ZENLEREX.Win.Reporting.Basics
 					// sideways.
 					for(int j = 0; j < iRows;j ++)
 					{
-						if (j == 0) RowTexts[j] = Text1;
-						else if (j == 1) RowTexts[j] = Text2;
-						else if (j == 2) RowTexts[j] = Text3;
+						if (j == 0) RowTexts[j] = Text1.Trim();
+						else if (j == 1) RowTexts[j] = Text2.Trim();
+						else if (j == 2) RowTexts[j] = Text3.Trim();
 						else RowTexts[j] = "";
 						if(i < iColumns - 1)
 						{
@@ -584,6 +585,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 				{
 					SolidBrush _SolidBrush = new SolidBrush(_BoxElement.BackColor);
 					gGraphics.FillRectangle(_SolidBrush, _Rectangle);
+					_SolidBrush.Dispose();
 				}
 				if(_BoxElement.Image != null) gGraphics.DrawImage(_BoxElement.Image, _Rectangle);
 			}
@@ -702,7 +704,7 @@ namespace ZENLEREX.Win.Reporting.Basics
                                                 sText = ProgressiveTotal.Rows[0][sLastField].ToString();
                                         }
                                     }
-                                    else if (dtSource.Columns.Contains(_FieldElement.FieldName))
+                                    else if (dtSource.Columns.Contains(_FieldElement.FieldName) && this.SequenceNumber < dtSource.Rows.Count)
                                         sText = dtSource.Rows[this.SequenceNumber][_FieldElement.FieldName].ToString();
 
 									// Empty text and the literal text "null" both leave the cell
@@ -738,7 +740,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 												sText = Convert.ToDecimal(sText).ToString(_FieldElement.DataFormat).ToString();
 												break;
 											case Enums.FieldElementDataType.布尔型:
-												if(sText == "1" || sText == "true")
+												if(sText == "1" || sText.ToLower() == "true")
 														sText = "√";
 													else 
 														sText = "";
@@ -828,6 +830,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 				{
 					Rectangle _Rectangle = new Rectangle(_BoxElement.Location, _BoxElement.Size);
 					gGraphics.DrawImage(_Image, _Rectangle);
+					_Image.Dispose();
 				}
 			}
 

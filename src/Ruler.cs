@@ -127,6 +127,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 					{				//y是10的倍数
 						Pen p=new Pen(Color.Black,0.3f);
 						ag.DrawLine(p, 1, y, 5, y);
+						p.Dispose();
 						ag.DrawString(num.ToString(), TheFont, Brushes.Black,
 							3, y, new StringFormat());
 						num++;
@@ -135,11 +136,13 @@ namespace ZENLEREX.Win.Reporting.Basics
 					{	//y能被5整除
 						Pen p=new Pen(Color.Black,0.3f);
 						ag.DrawLine(p, 1, y, 4, y);
+						p.Dispose();
 					}
 					else
 					{				
 						Pen p=new Pen(Color.Black,0.3f);
 						ag.DrawLine(p, 1, y, 3, y);
+						p.Dispose();
 					}
 				}
 			}
@@ -157,6 +160,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 					{				//x是10的倍数
 						Pen p=new Pen(Color.Black,0.3f);
 						ag.DrawLine(p, x, 1, x, 5);
+						p.Dispose();
 						// The numbers count centimetres from 1. The origin itself gets no tick or
 						// number, because the loop starts at 1.
 						ag.DrawString(num.ToString(), TheFont, Brushes.Black,
@@ -167,11 +171,13 @@ namespace ZENLEREX.Win.Reporting.Basics
 					{	//x能被5整除
 						Pen p=new Pen(Color.Black,0.3f);
 						ag.DrawLine(p, x, 1, x, 4);
+						p.Dispose();
 					}
 					else
 					{				
 						Pen p=new Pen(Color.Black,0.3f);
 						ag.DrawLine(p, x, 1, x, 3);
+						p.Dispose();
 					}
 				}
 			}

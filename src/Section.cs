@@ -469,10 +469,8 @@ namespace ZENLEREX.Win.Reporting.Basics
                 int dValueY=0;
                 int rowscount=dt.Rows.Count;
                 TemplateStructure oTemplateStructure=new TemplateStructure();
-                // Only rows with a smaller or equal Y replace the anchor, and X is then lowered
-                // only if it is smaller. The result is not the true minimum X over all rows.
-                // Example: rows (10,50) then (40,30) give an anchor of (10,30). Rows (40,30) then
-                // (10,50) give (40,30).
+                // The anchor is the smallest X and the smallest Y over all rows, in any order.
+                // Example: rows (10,50) and (40,30) give an anchor of (10,30).
                 for(int i=0;i<rowscount;i++)
                 {
                     DataRow dr=dt.Rows[i];
@@ -490,11 +488,9 @@ namespace ZENLEREX.Win.Reporting.Basics
                         else
                         {
                             if(iMinY>=int.Parse (dr["StartNodeY"].ToString()))
-                            {
                                 iMinY=int.Parse (dr["StartNodeY"].ToString());
-                                if(iMinX>int.Parse (dr["StartNodeX"].ToString()))
-                                    iMinX=int.Parse (dr["StartNodeX"].ToString());
-                            }
+                            if(iMinX>int.Parse (dr["StartNodeX"].ToString()))
+                                iMinX=int.Parse (dr["StartNodeX"].ToString());
                         }
 
                     }else 
@@ -507,11 +503,9 @@ namespace ZENLEREX.Win.Reporting.Basics
                         else
                         {
                             if(iMinY>=int.Parse (dr["LocationY"].ToString()))
-                            {
                                 iMinY=int.Parse (dr["LocationY"].ToString());
-                                if(iMinX>int.Parse (dr["LocationX"].ToString()))
-                                    iMinX=int.Parse (dr["LocationX"].ToString());
-                            }
+                            if(iMinX>int.Parse (dr["LocationX"].ToString()))
+                                iMinX=int.Parse (dr["LocationX"].ToString());
                         }
                     }
                 }
@@ -579,6 +573,7 @@ namespace ZENLEREX.Win.Reporting.Basics
             attributeDialog.SelectedObject=_SectionAttribute;
             attributeDialog.Text=  this.sectionTitle1.Text +"属性";
             attributeDialog.ShowDialog();
+            attributeDialog.Dispose();
         }
 
     }

@@ -347,8 +347,8 @@ namespace ZENLEREX.Win.Reporting.Basics
 			
 			// When no button is held, the cursor shows what a press would do: a resize arrow over
 			// a node, move arrows over the main focused element, and a hand over any other
-			// element.
-			if(e.Button==MouseButtons.None)
+			// element. While an insert type is set, it keeps the insert cross.
+			if(e.Button==MouseButtons.None && _InsertObjectType==ElementList.Element.Finger)
 			{
 				object NodeObj = _ElementList.ClosestNode(new Point(e.X,e.Y));
 				if(NodeObj!=null)
@@ -388,7 +388,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 				}
 
 			}
-			this.Cursor=Cursors.Default;
+			this.Cursor=_InsertObjectType==ElementList.Element.Finger?Cursors.Default:Cursors.Cross;
 
 			base.OnMouseMove(e);
 		}

@@ -43,13 +43,12 @@ namespace ZENLEREX.Win.Reporting.Basics
 
 		private string _Text = String.Empty;
 		/// <summary>
-		/// Hides Control.Text; OnPaint draws this field, and setting it does not repaint, so
-		/// changes show only after the next redraw.
+		/// Hides Control.Text; OnPaint draws this field, and setting it repaints the title.
 		/// </summary>
 		public new string Text
 		{
 			get{return _Text ;}
-			set{_Text = value ;}
+			set{_Text = value ;this.Invalidate();}
 		}
 
 		private Brush brush = new SolidBrush( Color.Black );
@@ -130,6 +129,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 			if( FocusColor == true )
 			{
 				this.BackColor = System.Drawing.Color.Blue ;
+				brush.Dispose();
 				brush = new SolidBrush( Color.White );
 			}
 		}
@@ -141,6 +141,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 				// Leaving focus sets this grey, not the lighter blue-grey from
 				// InitializeComponent, so the colour differs after the first focus cycle.
 				this.BackColor = System.Drawing.Color.FromArgb( 224 , 224 , 224 ) ;
+				brush.Dispose();
 				brush = new SolidBrush( Color.Black );
 			}
 		}

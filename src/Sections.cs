@@ -495,7 +495,13 @@ namespace ZENLEREX.Win.Reporting.Basics
 		public ReportTemplateAttribute ReportTemplateAttribute
 		{
 			get{return _ReportTemplateAttribute;}
-			set{value=_ReportTemplateAttribute;}
+			set
+			{
+				// The GroupingPrint subscription moves to the new attribute with it.
+				_ReportTemplateAttribute.GroupingPrintAttributeChanged-=new System.EventHandler(_ReportTemplateAttribute_GroupingPrintAttributeChanged);
+				_ReportTemplateAttribute=value;
+				_ReportTemplateAttribute.GroupingPrintAttributeChanged+=new System.EventHandler(_ReportTemplateAttribute_GroupingPrintAttributeChanged);
+			}
 		}
 		/// <summary>
 		/// 数据来源

@@ -405,9 +405,9 @@ namespace ZENLEREX.Win.Reporting.Basics
                     Section sFindSection=
                         (Section)CommonFunction.FindControl(sSections,sName);
 
-                    // Sections that are not found are not created. Only Employ and Height of
-                    // existing sections are restored; SectionType and EditRegionHeight are read or
-                    // saved but not applied.
+                    // Sections that are not found are not created, and their rows are skipped. Only
+                    // Employ and Height of existing sections are restored; SectionType and
+                    // EditRegionHeight are read or saved but not applied.
                     if(sFindSection != null)
                     {
                         sFindSection.Employ=employ;
@@ -415,7 +415,7 @@ namespace ZENLEREX.Win.Reporting.Basics
                     }
                     else
                     {
-                        sFindSection.Height=20;
+                        continue;
                     }
                 }
             }
@@ -438,9 +438,10 @@ namespace ZENLEREX.Win.Reporting.Basics
                     if(sSection == null || sSection.Name!=sSectionName)
                         sSection=(Section)CommonFunction.FindControl(sSections,sSectionName);
 
-                    // The lookup result is used without a null check, so an element whose
-                    // SectionName matches no section throws a NullReferenceException here.
-                    sSection.AddElement(GetNewElement(drElement,sSection,0,0,dtGridColumnElement));
+                    // An element whose SectionName matches no section is skipped, like its section
+                    // row above.
+                    if(sSection != null)
+                        sSection.AddElement(GetNewElement(drElement,sSection,0,0,dtGridColumnElement));
                 }
             }
         }

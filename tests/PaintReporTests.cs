@@ -128,6 +128,10 @@ namespace ZENLEREX.Win.Reporting.Basics.Tests
 			Same(Text("√"), Paint(Field("Paid", Enums.FieldElementDataType.布尔型)));
 			Bitmap logo = Paint(Field("Logo", Enums.FieldElementDataType.图形));
 			Assert.Equal(Color.Red.ToArgb(), logo.GetPixel(100, 25).ToArgb());
+			ds.Tables["Orders"].Columns.Add("Done", typeof(bool)).DefaultValue = true;
+			ds.Tables["Orders"].Rows.Add();
+			paint.SequenceNumber = 3;
+			Same(Text("√"), Paint(Field("Done", Enums.FieldElementDataType.布尔型)));
 		}
 
 		[Fact]
@@ -145,6 +149,11 @@ namespace ZENLEREX.Win.Reporting.Basics.Tests
 			Same(Text(""), Paint(last));
 			paint.EndPage = true;
 			Same(Text("2.00"), Paint(last));
+
+			// A page footer painted after the last row has no row to show.
+			paint.SectionType = (int)Section.SectionType.PageFooter;
+			paint.SequenceNumber = 3;
+			Same(Text(""), Paint(Field("Customer", Enums.FieldElementDataType.字符型)));
 		}
 
 		[Fact]

@@ -8,7 +8,7 @@ namespace ZENLEREX.Win.Reporting.Basics.Tests
 	public class PropertyRuleTests
 	{
 		[Fact]
-		public void GridColumnKeepsItsNameWhenAnotherColumnHasTheNewOne()
+		public void GridColumnNamesStayUnique()
 		{
 			GirdElement grid = new GirdElement(new System.Drawing.Point(0, 0));
 			grid.Columns.Add(new GirdColumnElement());
@@ -17,6 +17,11 @@ namespace ZENLEREX.Win.Reporting.Basics.Tests
 			Assert.Equal("Column1", grid.Columns[1].Name);
 			grid.Columns[1].Name = "Amount";
 			Assert.Equal("Amount", grid.Columns[1].Name);
+			// A default name counts on past the names still in use.
+			grid.Columns.Add(new GirdColumnElement());
+			grid.Columns.Remove(grid.Columns[0]);
+			grid.Columns.Add(new GirdColumnElement());
+			Assert.Equal("Column3", grid.Columns[2].Name);
 		}
 
 		[Fact]

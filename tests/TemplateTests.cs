@@ -11,7 +11,7 @@ namespace ZENLEREX.Win.Reporting.Basics.Tests
 	{
 		/// <summary>
 		/// A template as a user designs it: a label, a field, a line and a grid with columns in
-		/// the bands, changed page settings and grouping on.
+		/// the bands, new page settings and grouping on.
 		/// </summary>
 		private static void DesignTemplate(Designer d)
 		{
@@ -57,7 +57,8 @@ namespace ZENLEREX.Win.Reporting.Basics.Tests
 			amount.AllowMerging = true;
 			amount.Alignment = StringAlignment.Far;
 
-			ReportTemplateAttribute attribute = d.Sections.ReportTemplateAttribute;
+			ReportTemplateAttribute attribute = new ReportTemplateAttribute();
+			d.Sections.ReportTemplateAttribute = attribute;
 			attribute.PageSettings.Landscape = true;
 			attribute.PageSettings.Margins = new Margins(30, 40, 50, 60);
 			attribute.DetailsFillType = Enums.PrintDetailsFillType.FixedRow;
@@ -69,6 +70,7 @@ namespace ZENLEREX.Win.Reporting.Basics.Tests
 			attribute.GroupPageHeaderDataSource = "Customers";
 			attribute.GroupingConnection = "CustomerId";
 			d.Sections.GroupingPrint = true;
+			Assert.True(d.Band(3).Visible);
 			d.Insert(ElementList.Element.Label, 3, 4, 4);
 		}
 
@@ -108,7 +110,7 @@ namespace ZENLEREX.Win.Reporting.Basics.Tests
 				loaded.Region.InputReportTemplate(ds, true);
 
 				Assert.Equal(Describe(d), Describe(loaded));
-				Assert.Equal(2, ((GirdElement)loaded.Sections.SelectElement("[section4]Gird0 GirdElement")).Columns.Count);
+				Assert.Equal(2, ((GirdElement)loaded.Sections.SelectElement("[section4]Grid0 GirdElement")).Columns.Count);
 				ReportTemplateAttribute attribute = loaded.Sections.ReportTemplateAttribute;
 				Assert.True(attribute.PageSettings.Landscape);
 				Assert.Equal(50, attribute.PageSettings.Margins.Top);
@@ -144,7 +146,7 @@ namespace ZENLEREX.Win.Reporting.Basics.Tests
 		}
 
 		[Fact]
-		public void TemplateWithoutGroupingColumnsStillLoads()
+		public void TemplateWithoutGroupingColumnsOrWithAnUnknownBandStillLoads()
 		{
 			using (Designer d = new Designer())
 			using (Designer loaded = new Designer())
@@ -155,12 +157,16 @@ namespace ZENLEREX.Win.Reporting.Basics.Tests
 				dtTemplate.Columns.Remove("GroupingPrint");
 				dtTemplate.Columns.Remove("GroupPageHeaderDataSource");
 				dtTemplate.Columns.Remove("GroupingConnection");
+				// A band and an element of a layout that has a ninth band are skipped.
+				ds.Tables["Sections"].Rows.Add(ds.Tables["Sections"].Rows[0].ItemArray)["Name"] = "section9";
+				ds.Tables["ElementList"].Rows.Add(ds.Tables["ElementList"].Rows[0].ItemArray)["SectionName"] = "section9";
 
 				loaded.Region.InputReportTemplate(ds, true);
 
 				Assert.False(loaded.Sections.GroupingPrint);
 				Assert.Equal(string.Empty, loaded.Sections.ReportTemplateAttribute.GroupingConnection);
-				Assert.NotNull(loaded.Region.SelectElement("[section1]Label1 LabelElement"));
+				Assert.NotNull(loaded.Region.SelectElement("[section1]Label0 LabelElement"));
+				Assert.Equal(1, loaded.Band(1)._ElementList.Count);
 			}
 		}
 

@@ -42,9 +42,16 @@ namespace ZENLEREX.Win.Reporting.Basics.Cartography
             element.NameChangeBeforeEvent += new GirdColumnElement.NameChangeEventHandler(this._GirdColumnElement_NameChangeBeforeEvent);
             if (element.Name == string.Empty)
             {
-                // Default names come from the insert position. Example: a third column added to
-                // the end becomes "Column2".
-                element.Name = "Column" + index.ToString();
+                // Default names come from the insert position, counted on past names in use.
+                // Example: a third column added to the end becomes "Column2".
+                int iNumber = index;
+                for (int i = 0; i < base.Count; i++)
+                    if (this[i].Name == "Column" + iNumber.ToString())
+                    {
+                        iNumber++;
+                        i = -1;
+                    }
+                element.Name = "Column" + iNumber.ToString();
             }
         }
 

@@ -40,11 +40,9 @@ namespace ZENLEREX.Win.Reporting.Basics.Cartography {
 
                     PageSetupDialog settings = new PageSetupDialog();
                     settings.PageSettings = pgSettings;
-                    settings.ShowDialog();
-                    // ShowDialog's result is not read. If the top margin still equals the scaled
-                    // original, the edit is treated as cancelled and the unscaled margins are
-                    // restored.
-                    if (pgSettings.Margins.Top == (int)Convert.ToInt32(oldMargens.Top * 2.54f))//判断是否取消
+                    // Unless the dialog is confirmed with OK, the edit is treated as cancelled and
+                    // the unscaled margins are restored.
+                    if (settings.ShowDialog() != DialogResult.OK)//判断是否取消
                         settings.PageSettings.Margins = oldMargens;//如取消
                     
                 }
