@@ -260,7 +260,7 @@ namespace ZENLEREX.Win.Reporting.Basics
         /// <returns>元素</returns>
         public object ClosestElement(int PtX, int PtY)
         {
-            CartographyElements.Point3D PtMouse = new CartographyElements.Point3D((double)PtX, (double)PtY, 0);
+            CartographyElements.Point3D PtMouse = new CartographyElements.Point3D(PtX, PtY, 0);
             int ElementCounts = _List.Count;
             if (ElementCounts == 0) return null;
 

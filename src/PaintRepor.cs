@@ -717,16 +717,16 @@ namespace ZENLEREX.Win.Reporting.Basics
 												// With no format given, this type shows two
 												// decimals, so 5 becomes "5.00".
 												if(_FieldElement.DataFormat.Trim() == "")
-													sText = Decimal.Parse(sText).ToString("##0.00").ToString();
+													sText = Decimal.Parse(sText).ToString("##0.00");
 												else
-												sText = Decimal.Parse(sText).ToString(_FieldElement.DataFormat).ToString();
+												sText = Decimal.Parse(sText).ToString(_FieldElement.DataFormat);
 												break;
 											case Enums.FieldElementDataType.日期时间型:
 												try
 												{
 													// A value that cannot be read as a date is shown as
 													// it is, only trimmed.
-													sText = DateTime.Parse(sText).ToString(_FieldElement.DataFormat).ToString();
+													sText = DateTime.Parse(sText).ToString(_FieldElement.DataFormat);
 												}
 												catch
 												{
@@ -737,7 +737,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 											case Enums.FieldElementDataType.单价型:
 											case Enums.FieldElementDataType.金额型:
 											case Enums.FieldElementDataType.小数型:
-												sText = Convert.ToDecimal(sText).ToString(_FieldElement.DataFormat).ToString();
+												sText = Convert.ToDecimal(sText).ToString(_FieldElement.DataFormat);
 												break;
 											case Enums.FieldElementDataType.布尔型:
 												if(sText == "1" || sText.ToLower() == "true")

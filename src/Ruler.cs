@@ -105,13 +105,12 @@ namespace ZENLEREX.Win.Reporting.Basics
 		/// <summary>
 		/// 画标尺
 		/// </summary>
-		private void DrawRuler(Graphics g)
+		private void DrawRuler(Graphics ag)
 		{
-			Graphics ag = g;
 			if(RType==RulerType.Vertical)
 			{
 				//垂直
-				float s_height=(float)this.Height/ag.DpiY;
+				float s_height=this.Height/ag.DpiY;
 				//取得厘米的转换比
 				int	half_height = Convert.ToInt32(s_height * 2.54 * 10);
 
@@ -149,7 +148,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 			else
 			{
 				//水平
-				float s_width=(float)this.Width/ag.DpiX;
+				float s_width=this.Width/ag.DpiX;
 				//取得厘米的转换比
 				int	half_width = Convert.ToInt32(s_width * 2.54 * 10);
 				ag.PageUnit=GraphicsUnit.Millimeter;
@@ -193,8 +192,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 			// The border is drawn first, while the Graphics is still in pixels. DrawRuler then
 			// changes PageUnit to millimetres.
 			ControlPaint.DrawBorder3D(e.Graphics, bounds, BorderStyle);
-			Graphics ag=e.Graphics;
-			DrawRuler(ag);
+			DrawRuler(e.Graphics);
 		}
 
 		/// <summary>

@@ -268,28 +268,28 @@ namespace ZENLEREX.Win.Reporting.Basics
 		{
 			switch(iIndex)
 			{
-				case (int) 1:
+				case 1:
 					this.rulerVertical1.Height = iHeight;
 					break;
-				case (int) 2:
+				case 2:
 					this.rulerVertical2.Height = iHeight;
 					break;
-				case (int) 3:
+				case 3:
 					this.rulerVertical3.Height = iHeight;
 					break;
-				case (int) 4:
+				case 4:
 					this.rulerVertical4.Height = iHeight;
 					break;
-				case (int) 5:
+				case 5:
 					this.rulerVertical5.Height = iHeight;
 					break;
-				case (int) 6:
+				case 6:
 					this.rulerVertical6.Height = iHeight;
 					break;
-				case (int) 7:
+				case 7:
 					this.rulerVertical7.Height = iHeight;
 					break;
-				case (int) 8:
+				case 8:
 					this.rulerVertical8.Height = iHeight;
 					break;
 			}

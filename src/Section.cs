@@ -544,14 +544,14 @@ namespace ZENLEREX.Win.Reporting.Basics
                 // them before listeners hear of the new minimal height.
                 sectionEditRegion1.ChangeSectionEditHeight();
                 if(this.SectionMinimalHeightChanged !=null)
-                    SectionMinimalHeightChanged((object)this,e);
+                    SectionMinimalHeightChanged(this,e);
             }
         }
 
         private void sectionEditRegion1_SelectAllElementEvent(object sender, System.EventArgs e)
         {
             if(this.SelectAllElementEvent !=null)
-                SelectAllElementEvent((object)this,e);
+                SelectAllElementEvent(this,e);
 
         }
         public void FrontOperation()

@@ -869,8 +869,7 @@ namespace ZENLEREX.Win.Reporting.Basics
         {
             // Stored as the signed integer of ToArgb, which Color.FromArgb reverses exactly, alpha
             // included.
-            int iArgb=_Color.ToArgb();
-            return iArgb.ToString();
+            return _Color.ToArgb().ToString();
         }
 
         /// <summary>

@@ -35,8 +35,7 @@ namespace ZENLEREX.Win.Reporting.Basics.Cartography
         /// </summary>
         public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
         {
-            TypeConverter.StandardValuesCollection values2 = new TypeConverter.StandardValuesCollection(values);
-            return values2;
+            return new TypeConverter.StandardValuesCollection(values);
         }
 
         public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
@@ -56,8 +55,7 @@ namespace ZENLEREX.Win.Reporting.Basics.Cartography
         {
             if (value.GetType() == typeof(string))
             {
-                string v = (string) value;
-                return v;
+                return value;
             }
             return base.ConvertFrom(context, culture, value);
         }

@@ -33,10 +33,10 @@ namespace ZENLEREX.Win.Reporting.Basics.Cartography {
 
                     // Each margin is scaled by 2.54 before the dialog shows it. A margin of 100
                     // becomes 254.
-                    pgSettings.Margins.Top = (int)Convert.ToInt32(pgSettings.Margins.Top * 2.54f);
-                    pgSettings.Margins.Bottom = (int)Convert.ToInt32(pgSettings.Margins.Bottom * 2.54f);
-                    pgSettings.Margins.Left = (int)Convert.ToInt32(pgSettings.Margins.Left * 2.54f);
-                    pgSettings.Margins.Right = (int)Convert.ToInt32(pgSettings.Margins.Right * 2.54f);
+                    pgSettings.Margins.Top = Convert.ToInt32(pgSettings.Margins.Top * 2.54f);
+                    pgSettings.Margins.Bottom = Convert.ToInt32(pgSettings.Margins.Bottom * 2.54f);
+                    pgSettings.Margins.Left = Convert.ToInt32(pgSettings.Margins.Left * 2.54f);
+                    pgSettings.Margins.Right = Convert.ToInt32(pgSettings.Margins.Right * 2.54f);
 
                     PageSetupDialog settings = new PageSetupDialog();
                     settings.PageSettings = pgSettings;
