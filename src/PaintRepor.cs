@@ -691,7 +691,7 @@ namespace ZENLEREX.Win.Reporting.Basics
                                             sText = iSumValue.ToString();
                                         }
                                     }
-                                    else if (this.SectionType == (int)Section.SectionType.DetailsPageFooter && _FieldElement.Type != default(Enums.FieldElementType))
+                                    else if (this.SectionType == (int)Section.SectionType.DetailsPageFooter && _FieldElement.Type != Enums.FieldElementType.默认)
                                     {
                                         if (_FieldElement.Type == Enums.FieldElementType.页小计)
                                         {

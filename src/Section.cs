@@ -475,10 +475,10 @@ namespace ZENLEREX.Win.Reporting.Basics
                 {
                     DataRow dr=dt.Rows[i];
                     int dElementType=int.Parse (dr["ElementType"].ToString());
-                    // Elements of type 3 store their position as StartNodeX/StartNodeY, and all
-                    // other types store it as LocationX/LocationY. The paste fails with a parse
+                    // Line elements store their position as StartNodeX/StartNodeY, and all other
+                    // types store it as LocationX/LocationY. The paste fails with a parse
                     // exception if the matching column is empty or not an integer.
-                    if(dElementType==3)
+                    if(dElementType==(int)ElementList.Element.Line)
                     {
                         if(i==0)
                         {

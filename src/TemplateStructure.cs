@@ -1230,11 +1230,11 @@ namespace ZENLEREX.Win.Reporting.Basics
                 if(dtGrid.Columns.Contains("AllowMerging") && drElement["AllowMerging"].ToString()!=string.Empty)
                     bAllowMerging=bool.Parse(drElement["AllowMerging"].ToString());
 
-                // A source data type of 8 is stored as 0, the FieldElementDataType default; every
-                // other value goes through unchanged and has to parse as a FieldElementDataType
-                // when the template is loaded.
+                // A source data type of 8 is stored as 字符型, the FieldElementDataType default;
+                // every other value goes through unchanged and has to parse as a
+                // FieldElementDataType when the template is loaded.
                 if(sDataType == 8)
-                    sDataType = 0;  //Enums.FieldElementDataType.Default
+                    sDataType = (int)Enums.FieldElementDataType.字符型;
 
                 //表头
                 drElement=dtColumn.NewRow();
@@ -1248,10 +1248,9 @@ namespace ZENLEREX.Win.Reporting.Basics
                 drElement["TextRow3"]=sHeaderText3;
 
                 drElement["Width"]=sColumnWidth;
-                // Header cells are always written with Alignment 1, the value commented as center.
-                // Fields that are not set, such as FieldName and DataType, take the column
-                // defaults of the table.
-                drElement["Alignment"]=1;//center
+                // Header cells are always centred. Fields that are not set, such as FieldName and
+                // DataType, take the column defaults of the table.
+                drElement["Alignment"]=(int)StringAlignment.Center;
                 dtColumn.Rows.Add(drElement);
 
                 //表体
