@@ -680,15 +680,15 @@ namespace ZENLEREX.Win.Reporting.Basics
                                         if (Total.Columns.Contains(sLastField)) sText = Total.Rows[0][sLastField].ToString();
                                         else if (dtSource.Columns.Contains(_FieldElement.FieldName))
                                         {
-                                            Decimal iSumValue = 0;  
+                                            Decimal dSumValue = 0;  
                                             foreach(DataRow row in dtSource.Rows)
                                             {
                                                 string value = row[_FieldElement.FieldName].ToString().Trim();
-                                                if (value != String.Empty) iSumValue += System.Convert.ToDecimal(value);
+                                                if (value != String.Empty) dSumValue += System.Convert.ToDecimal(value);
                                             }
                                             Total.Columns.Add(sLastField);
-                                            Total.Rows[0][sLastField] = iSumValue;
-                                            sText = iSumValue.ToString();
+                                            Total.Rows[0][sLastField] = dSumValue;
+                                            sText = dSumValue.ToString();
                                         }
                                     }
                                     else if (this.SectionType == (int)Section.SectionType.DetailsPageFooter && _FieldElement.Type != Enums.FieldElementType.默认)
@@ -814,15 +814,15 @@ namespace ZENLEREX.Win.Reporting.Basics
 					// If the spacing leaves no room, nothing is drawn.
 					if(_Size.Width > 0 && _Size.Height > 0)
 					{
-						SolidBrush p = new SolidBrush(_BoxElement.TextColor);
+						SolidBrush sb = new SolidBrush(_BoxElement.TextColor);
 						StringFormat _StringFormat = new StringFormat();
 						_StringFormat.Alignment = _BoxElement.Alignment;
 						_StringFormat.LineAlignment = _BoxElement.AlignmentLine;
 						Rectangle _Rectangle = new Rectangle(_Location, _Size);
 						if (_BoxElement.NoWrap) _StringFormat.FormatFlags = StringFormatFlags.NoWrap | StringFormatFlags.LineLimit; // 用普通方法LineAlignment = StringAlignment.Center时不能竖直垂直
 						else _StringFormat.FormatFlags = StringFormatFlags.LineLimit; // 用普通方法LineAlignment = StringAlignment.Center时不能竖直垂直
-						gGraphics.DrawString(sText, _BoxElement.Font, p, _Rectangle, _StringFormat);
-						p.Dispose();
+						gGraphics.DrawString(sText, _BoxElement.Font, sb, _Rectangle, _StringFormat);
+						sb.Dispose();
 						_StringFormat.Dispose();
 					}
 				}

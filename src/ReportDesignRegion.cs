@@ -27,7 +27,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 		private SectionTitle sectionsTitle1;
 
 		private System.Windows.Forms.MenuItem mAttribute;
-		private System.Windows.Forms.MenuItem menuItem2;
+		private System.Windows.Forms.MenuItem mSeparator;
 		private System.Windows.Forms.ContextMenu rtMenu;
 
 		private System.Windows.Forms.MenuItem mInsertGroup;
@@ -83,7 +83,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 			this.sectionsTitle1 = new ZENLEREX.Win.Reporting.Basics.SectionTitle();
 			this.rtMenu = new System.Windows.Forms.ContextMenu();
 			this.mAttribute = new System.Windows.Forms.MenuItem();
-			this.menuItem2 = new System.Windows.Forms.MenuItem();
+			this.mSeparator = new System.Windows.Forms.MenuItem();
 			this.mInsertGroup = new System.Windows.Forms.MenuItem();
 			this.mDeleteGroup = new System.Windows.Forms.MenuItem();
 			this.ruler1 = new ZENLEREX.Win.Reporting.Basics.Ruler();
@@ -205,7 +205,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 			// 
 			this.rtMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																					this.mAttribute,
-																					this.menuItem2,
+																					this.mSeparator,
 																					this.mInsertGroup,
 																					this.mDeleteGroup});
 			this.rtMenu.Popup += new System.EventHandler(this.rtMenu_Popup);
@@ -216,10 +216,10 @@ namespace ZENLEREX.Win.Reporting.Basics
 			this.mAttribute.Text = "属性";
 			this.mAttribute.Click += new System.EventHandler(this.rtMenu_Click);
 			// 
-			// menuItem2
+			// mSeparator
 			// 
-			this.menuItem2.Index = 1;
-			this.menuItem2.Text = "-";
+			this.mSeparator.Index = 1;
+			this.mSeparator.Text = "-";
 			// 
 			// mInsertGroup
 			// 
@@ -253,7 +253,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 			this.Controls.Add(this.ruler1);
 			this.Name = "ReportDesignRegion";
 			this.Size = new System.Drawing.Size(616, 312);
-			this.Load += new System.EventHandler(this.ReportDe_Load);
+			this.Load += new System.EventHandler(this.ReportDesignRegion_Load);
 			this.panScroll.ResumeLayout(false);
 			this.panMaxWidth.ResumeLayout(false);
 			this.ResumeLayout(false);
@@ -361,7 +361,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 					break;
 			}
 		}
-		private void ReportDe_Load(object sender, System.EventArgs e)
+		private void ReportDesignRegion_Load(object sender, System.EventArgs e)
 		{
 			// The extension is created on load, once the sections control exists. Its mouse-up
 			// rectangle is passed back to the sections for area selection.
@@ -510,13 +510,12 @@ namespace ZENLEREX.Win.Reporting.Basics
 		}
 
 		/// <summary>
-		/// 等同操作:1为宽度,2为高度,3,为左边,4为右边,5为上边,6为下边,
+		/// 等同操作:0为上对齐,1为下对齐,2为左对齐,3为右对齐,4为相同高度,5为相同宽度,6为相同尺寸
 		/// </summary>
 		/// <param name="iType"></param>
 		public void EqualOperation(int iType)
 		{
-			// iType selects the edge or size to equalize: 1 width, 2 height, 3 left, 4 right, 5
-			// top, 6 bottom.
+			// iType selects the edge or size to equalize, numbered as in Sections.EqualOperation.
 			sections1.EqualOperation(iType);
 		}
 		/// <summary>

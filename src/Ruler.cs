@@ -112,13 +112,13 @@ namespace ZENLEREX.Win.Reporting.Basics
 				//垂直
 				float s_height=this.Height/ag.DpiY;
 				//取得厘米的转换比
-				int	half_height = Convert.ToInt32(s_height * 2.54 * 10);
+				int	mm_height = Convert.ToInt32(s_height * 2.54 * 10);
 
 				// The page unit is switched to millimetres so that the loop index y can be used
 				// directly as a drawing coordinate.
 				ag.PageUnit=GraphicsUnit.Millimeter;
-				int num = 1;
-				for(int y = 1; y < half_height; y ++)
+				int iCentimetre = 1;
+				for(int y = 1; y < mm_height; y ++)
 				{
 					// Every tenth millimetre draws a long tick and a centimetre number, every
 					// fifth a medium tick, and the rest short ticks.
@@ -127,9 +127,9 @@ namespace ZENLEREX.Win.Reporting.Basics
 						Pen p=new Pen(Color.Black,0.3f);
 						ag.DrawLine(p, 1, y, 5, y);
 						p.Dispose();
-						ag.DrawString(num.ToString(), TheFont, Brushes.Black,
+						ag.DrawString(iCentimetre.ToString(), TheFont, Brushes.Black,
 							3, y, new StringFormat());
-						num++;
+						iCentimetre++;
 					}
 					else if(y % 5 == 0)
 					{	//y能被5整除
@@ -150,10 +150,10 @@ namespace ZENLEREX.Win.Reporting.Basics
 				//水平
 				float s_width=this.Width/ag.DpiX;
 				//取得厘米的转换比
-				int	half_width = Convert.ToInt32(s_width * 2.54 * 10);
+				int	mm_width = Convert.ToInt32(s_width * 2.54 * 10);
 				ag.PageUnit=GraphicsUnit.Millimeter;
-				int num = 1;
-				for(int x = 1; x < half_width; x ++)
+				int iCentimetre = 1;
+				for(int x = 1; x < mm_width; x ++)
 				{
 					if(x % 10 == 0 )
 					{				//x是10的倍数
@@ -162,9 +162,9 @@ namespace ZENLEREX.Win.Reporting.Basics
 						p.Dispose();
 						// The numbers count centimetres from 1. The origin itself gets no tick or
 						// number, because the loop starts at 1.
-						ag.DrawString(num.ToString(), TheFont, Brushes.Black,
+						ag.DrawString(iCentimetre.ToString(), TheFont, Brushes.Black,
 							x, 3, new StringFormat());
-						num++;
+						iCentimetre++;
 					}
 					else if(x % 5 == 0)
 					{	//x能被5整除

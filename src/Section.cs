@@ -53,7 +53,7 @@ namespace ZENLEREX.Win.Reporting.Basics
         [Description("选中全部元素时产生"),Category("新增")]
         public event System.EventHandler SelectAllElementEvent;
         private System.Windows.Forms.ContextMenu contextMenu1;
-        private System.Windows.Forms.MenuItem menuItem1;
+        private System.Windows.Forms.MenuItem mHide;
         private SectionTitle sectionTitle1;
         public SectionEditRegion sectionEditRegion1;
         private System.ComponentModel.Container components = null;
@@ -157,7 +157,7 @@ namespace ZENLEREX.Win.Reporting.Basics
         private void InitializeComponent()
         {
             this.contextMenu1 = new System.Windows.Forms.ContextMenu();
-            this.menuItem1 = new System.Windows.Forms.MenuItem();
+            this.mHide = new System.Windows.Forms.MenuItem();
             this.mAttribute = new System.Windows.Forms.MenuItem();
             this.sectionTitle1 = new SectionTitle();
             this.sectionEditRegion1 = new SectionEditRegion();
@@ -166,20 +166,20 @@ namespace ZENLEREX.Win.Reporting.Basics
             // contextMenu1
             // 
             this.contextMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuItem1,
+            this.mHide,
             this.mAttribute});
             // 
-            // menuItem1
+            // mHide
             // 
-            this.menuItem1.Index = 0;
-            this.menuItem1.Text = "隐含";
-            this.menuItem1.Click += new System.EventHandler(this.menuItem1_Click);
+            this.mHide.Index = 0;
+            this.mHide.Text = "隐含";
+            this.mHide.Click += new System.EventHandler(this.mHide_Click);
             // 
             // mAttribute
             // 
             this.mAttribute.Index = 1;
             this.mAttribute.Text = "属性";
-            this.mAttribute.Click += new System.EventHandler(this.mItem_Click);
+            this.mAttribute.Click += new System.EventHandler(this.mAttribute_Click);
             // 
             // sectionTitle1
             // 
@@ -297,7 +297,7 @@ namespace ZENLEREX.Win.Reporting.Basics
         /// Collapses the band to the 20-pixel title strip, so the edit region is hidden but its
         /// elements are kept.
         /// </summary>
-        private void menuItem1_Click(object sender, System.EventArgs e)
+        private void mHide_Click(object sender, System.EventArgs e)
         {
             this.Height=20;
         }
@@ -462,7 +462,7 @@ namespace ZENLEREX.Win.Reporting.Basics
                 DataSet dsElementList=(DataSet)ElementList.CopyElementList;
 
                 DataTable dt=dsElementList.Tables ["ElementList"];
-                DataTable dt1=dsElementList.Tables ["GridColumnElement"];
+                DataTable dtGridColumnElement=dsElementList.Tables ["GridColumnElement"];
                 int iMinX=0;
                 int iMinY=0;
                 int dValueX=0;
@@ -474,11 +474,11 @@ namespace ZENLEREX.Win.Reporting.Basics
                 for(int i=0;i<rowscount;i++)
                 {
                     DataRow dr=dt.Rows[i];
-                    int dElementType=int.Parse (dr["ElementType"].ToString());
+                    int iElementType=int.Parse (dr["ElementType"].ToString());
                     // Line elements store their position as StartNodeX/StartNodeY, and all other
                     // types store it as LocationX/LocationY. The paste fails with a parse
                     // exception if the matching column is empty or not an integer.
-                    if(dElementType==(int)ElementList.Element.Line)
+                    if(iElementType==(int)ElementList.Element.Line)
                     {
                         if(i==0)
                         {
@@ -525,7 +525,7 @@ namespace ZENLEREX.Win.Reporting.Basics
                     // into another section.
                     oTemplateStructure.SectionName =dr["SectionName"].ToString().Trim() ;
                     dr["SectionName"]=this.Name ;
-                    object  oElement=oTemplateStructure.GetNewElement(dr,this,dValueX,dValueY,dt1);
+                    object  oElement=oTemplateStructure.GetNewElement(dr,this,dValueX,dValueY,dtGridColumnElement);
                     this.AddElement(oElement);
                     dr["SectionName"]=oTemplateStructure.SectionName ;
                     if(this.AddElementEvent !=null)
@@ -567,7 +567,7 @@ namespace ZENLEREX.Win.Reporting.Basics
         /// The dialog edits _SectionAttribute directly, so any accepted height is applied to the
         /// band at once, without a confirm step.
         /// </summary>
-        private void mItem_Click(object sender, System.EventArgs e)
+        private void mAttribute_Click(object sender, System.EventArgs e)
         {
             AttributeDialog attributeDialog=new AttributeDialog();
             attributeDialog.SelectedObject=_SectionAttribute;

@@ -70,7 +70,7 @@ namespace ZENLEREX.Win.Reporting.Basics
         private MenuItem mCutElement;
         private MenuItem mCopyElement;
         private MenuItem mPlasterElement;
-        private MenuItem menuItem1;
+        private MenuItem mSeparator;
         private MenuItem mAllSelect;
         private bool _IsCtrlKey;	// Ctrl健是否按下
 
@@ -163,7 +163,7 @@ namespace ZENLEREX.Win.Reporting.Basics
             this.mCopyElement = new System.Windows.Forms.MenuItem();
             this.mPlasterElement = new System.Windows.Forms.MenuItem();
             this.mDeleteElement = new System.Windows.Forms.MenuItem();
-            this.menuItem1 = new System.Windows.Forms.MenuItem();
+            this.mSeparator = new System.Windows.Forms.MenuItem();
             this.mAllSelect = new System.Windows.Forms.MenuItem();
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
             // 
@@ -174,7 +174,7 @@ namespace ZENLEREX.Win.Reporting.Basics
             this.mCopyElement,
             this.mPlasterElement,
             this.mDeleteElement,
-            this.menuItem1,
+            this.mSeparator,
             this.mAllSelect});
             this.cmEditObj.Popup += new System.EventHandler(this.cmEditObj_Popup);
             // 
@@ -206,10 +206,10 @@ namespace ZENLEREX.Win.Reporting.Basics
             this.mDeleteElement.Text = "删除";
             this.mDeleteElement.Click += new System.EventHandler(this.mEditObjItem_Click);
             // 
-            // menuItem1
+            // mSeparator
             // 
-            this.menuItem1.Index = 4;
-            this.menuItem1.Text = "-";
+            this.mSeparator.Index = 4;
+            this.mSeparator.Text = "-";
             // 
             // mAllSelect
             // 

@@ -301,7 +301,7 @@ namespace ZENLEREX.Win.Reporting.Basics
                 DataRow drReportTemplate=dtReportTemplate.Rows[0];
                 // Enum.Parse takes either the stored integer text written by Export or a member
                 // name. A numeric value with no matching member is still accepted as is.
-                Enums.PrintDetailsFillType dtPrintDetailsFillType
+                Enums.PrintDetailsFillType pdftType
                     =(Enums.PrintDetailsFillType)Enum.Parse(typeof(Enums.PrintDetailsFillType),
                     drReportTemplate["DetailsFillType"].ToString());
 
@@ -374,7 +374,7 @@ namespace ZENLEREX.Win.Reporting.Basics
 
                 //把数据装载入对应的属性中
                 ReportTemplateAttribute rtAttribute=sSections.ReportTemplateAttribute;
-                rtAttribute.DetailsFillType=dtPrintDetailsFillType;
+                rtAttribute.DetailsFillType=pdftType;
                 rtAttribute.DetailsFixedRows=iDetailsFixedRows;
                 rtAttribute.DetailsDataSource=strDetailsDataSource;
                 rtAttribute.DetailsTemplateCurrentlyGrid=bDetailsTemplateCurrentlyGrid;
@@ -398,7 +398,7 @@ namespace ZENLEREX.Win.Reporting.Basics
                 {
                     string sName=drSections["Name"].ToString();
                     bool employ=bool.Parse(drSections["Employ"].ToString());
-                    int sHeight=int.Parse(drSections["Height"].ToString());
+                    int iHeight=int.Parse(drSections["Height"].ToString());
                     //区域类型
                     string strSectionType=drSections["SectionType"].ToString();
 
@@ -411,7 +411,7 @@ namespace ZENLEREX.Win.Reporting.Basics
                     if(sFindSection != null)
                     {
                         sFindSection.Employ=employ;
-                        sFindSection.Height=sHeight;
+                        sFindSection.Height=iHeight;
                     }
                     else
                     {
@@ -715,7 +715,7 @@ namespace ZENLEREX.Win.Reporting.Basics
                     int iRowsHeight=int.Parse(drElement["RowsHeight"].ToString());
                     string strDataSource=drElement["DataSource"].ToString();
                 
-                    bool bAutoGird = bool.Parse(drElement["AutoGrid"].ToString());
+                    bool bAutoGrid = bool.Parse(drElement["AutoGrid"].ToString());
                     
                     // Size is not passed for grids; the saved SizeWidth and SizeHeight are ignored
                     // when a grid is rebuilt.
@@ -733,7 +733,7 @@ namespace ZENLEREX.Win.Reporting.Basics
                     geElement.OverprintPaint=bOverprintPaint;
                     geElement.TextColor=TextColor;
                 
-                    geElement.AutoGrid = bAutoGird;
+                    geElement.AutoGrid = bAutoGrid;
 
                     // Columns are loaded after Name and Section are set, because the lookup is by
                     // those two values.
@@ -1221,9 +1221,9 @@ namespace ZENLEREX.Win.Reporting.Basics
                 string sDataFormat=drElement["DataFormat"].ToString().Trim();
                 // ColumnWidth, DataType and ColumnAlignment must be whole numbers; an empty or
                 // non-numeric cell makes int.Parse throw and stops the loop partway through.
-                int sColumnWidth=int.Parse(drElement["ColumnWidth"].ToString());
-                int sDataType=int.Parse(drElement["DataType"].ToString());
-                int sColumnAlignment=int.Parse(drElement["ColumnAlignment"].ToString());
+                int iColumnWidth=int.Parse(drElement["ColumnWidth"].ToString());
+                int iDataType=int.Parse(drElement["DataType"].ToString());
+                int iColumnAlignment=int.Parse(drElement["ColumnAlignment"].ToString());
                 bool bAllowMerging=false;
                 // AllowMerging may be absent from the source table or left empty; in both cases it
                 // stays false.
@@ -1233,8 +1233,8 @@ namespace ZENLEREX.Win.Reporting.Basics
                 // A source data type of 8 is stored as 字符型, the FieldElementDataType default;
                 // every other value goes through unchanged and has to parse as a
                 // FieldElementDataType when the template is loaded.
-                if(sDataType == 8)
-                    sDataType = (int)Enums.FieldElementDataType.字符型;
+                if(iDataType == 8)
+                    iDataType = (int)Enums.FieldElementDataType.字符型;
 
                 //表头
                 drElement=dtColumn.NewRow();
@@ -1247,7 +1247,7 @@ namespace ZENLEREX.Win.Reporting.Basics
                 drElement["TextRow2"]=sHeaderText2;
                 drElement["TextRow3"]=sHeaderText3;
 
-                drElement["Width"]=sColumnWidth;
+                drElement["Width"]=iColumnWidth;
                 // Header cells are always centred. Fields that are not set, such as FieldName and
                 // DataType, take the column defaults of the table.
                 drElement["Alignment"]=(int)StringAlignment.Center;
@@ -1259,11 +1259,11 @@ namespace ZENLEREX.Win.Reporting.Basics
                 drElement["Name"]=sColumnId;
                 drElement["GridName"]="AutoGridTableBody";
                 drElement["FieldName"]=sFieldsName;
-                drElement["DataType"]=sDataType;
+                drElement["DataType"]=iDataType;
                 drElement["SectionName"]="section4";
 
-                drElement["Width"]=sColumnWidth;
-                drElement["Alignment"]=sColumnAlignment;
+                drElement["Width"]=iColumnWidth;
+                drElement["Alignment"]=iColumnAlignment;
                 drElement["DataFormat"]=sDataFormat;
 
                 drElement["AllowMerging"]=bAllowMerging;

@@ -244,7 +244,7 @@ namespace ZENLEREX.Win.Reporting.Basics.Tests
 		public void BandMenuHidesAndSizesTheBand()
 		{
 			Label(2, 20, 24);
-			Designer.ClickMenu(d.Band(2), "menuItem1");
+			Designer.ClickMenu(d.Band(2), "mHide");
 			Assert.Equal(20, d.Band(2).Height);
 			Assert.Equal(d.Band(2).Bottom + 2, d.Band(4).Top);
 

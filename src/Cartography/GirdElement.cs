@@ -26,12 +26,12 @@ namespace ZENLEREX.Win.Reporting.Basics.Cartography
             // columns of 50 and 80 with 2 rows of 20 give 130×40.
             get
             {
-                int num = 0;
+                int iWidth = 0;
                 foreach (GirdColumnElement element in this.Columns)
                 {
-                    num += element.Width;
+                    iWidth += element.Width;
                 }
-                return new System.Drawing.Size(num, this.RowsHeight * this.Rows);
+                return new System.Drawing.Size(iWidth, this.RowsHeight * this.Rows);
             }
             // Writes are discarded, so Size can be changed only through the columns and rows.
             set

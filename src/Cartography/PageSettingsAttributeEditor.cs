@@ -23,13 +23,13 @@ namespace ZENLEREX.Win.Reporting.Basics.Cartography {
                 if (edSvc != null) {
                     // A copy of the margins is taken before they are scaled, so they can be put
                     // back afterwards.
-                    Margins oldMargens = new Margins();
+                    Margins oldMargins = new Margins();
                     PageSettings pgSettings = (PageSettings)value;
                     //保护原始数据
-                    oldMargens.Top = pgSettings.Margins.Top;
-                    oldMargens.Bottom = pgSettings.Margins.Bottom;
-                    oldMargens.Left = pgSettings.Margins.Left;
-                    oldMargens.Right = pgSettings.Margins.Right;
+                    oldMargins.Top = pgSettings.Margins.Top;
+                    oldMargins.Bottom = pgSettings.Margins.Bottom;
+                    oldMargins.Left = pgSettings.Margins.Left;
+                    oldMargins.Right = pgSettings.Margins.Right;
 
                     // Each margin is scaled by 2.54 before the dialog shows it. A margin of 100
                     // becomes 254.
@@ -43,7 +43,7 @@ namespace ZENLEREX.Win.Reporting.Basics.Cartography {
                     // Unless the dialog is confirmed with OK, the edit is treated as cancelled and
                     // the unscaled margins are restored.
                     if (settings.ShowDialog() != DialogResult.OK)//判断是否取消
-                        settings.PageSettings.Margins = oldMargens;//如取消
+                        settings.PageSettings.Margins = oldMargins;//如取消
                     
                 }
             }

@@ -37,9 +37,9 @@ namespace ZENLEREX.Win.Reporting.Basics.Cartography {
             double dx = lineEnd.X - lineStart.X;
             double dy = lineEnd.Y - lineStart.Y;
             double dz = lineEnd.Z - lineStart.Z;
-            double dLength = dx * dx + dy * dy + dz * dz;
-            if (dLength == 0) return lineStart;
-            double t = ((point.X - lineStart.X) * dx + (point.Y - lineStart.Y) * dy + (point.Z - lineStart.Z) * dz) / dLength;
+            double dLengthSquared = dx * dx + dy * dy + dz * dz;
+            if (dLengthSquared == 0) return lineStart;
+            double t = ((point.X - lineStart.X) * dx + (point.Y - lineStart.Y) * dy + (point.Z - lineStart.Z) * dz) / dLengthSquared;
             if (t < 0) t = 0;
             if (t > 1) t = 1;
             return new Point3D(lineStart.X + t * dx, lineStart.Y + t * dy, lineStart.Z + t * dz);
