@@ -413,10 +413,6 @@ namespace ZENLEREX.Win.Reporting.Basics
                         sFindSection.Employ=employ;
                         sFindSection.Height=iHeight;
                     }
-                    else
-                    {
-                        continue;
-                    }
                 }
             }
 
